@@ -486,6 +486,8 @@ namespace BriteNia.UIComponents.MainComponents.Tools.ContextMenu
                     }
                     catch (Exception ex)
                     {
+                        // A type with no readable DefaultIcon throws before that reset.
+                        blnExist = false;
                     }
                 }
             }
