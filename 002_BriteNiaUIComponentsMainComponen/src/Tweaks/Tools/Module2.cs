@@ -111,11 +111,11 @@ namespace Tweaks.Tools
         /// <summary>
         /// Splits "file,index" at its last comma; null when there is no such value.
         /// </summary>
-        private static string[] splitIconInfo(string value)
+        internal static string[] splitIconInfo(string value)
         {
-            if (string.IsNullOrEmpty(value) || value.LastIndexOf(',') < 0)
+            int comma = value == null ? -1 : value.LastIndexOf(',');
+            if (comma < 0)
                 return null;
-            int comma = value.LastIndexOf(',');
             return new[] { value.Substring(0, comma), value.Substring(comma + 1) };
         }
     }

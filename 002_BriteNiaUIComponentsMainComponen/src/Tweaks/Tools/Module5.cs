@@ -17,12 +17,12 @@ namespace Tweaks.Tools
                     continue;
                 string fileType = Registry.ClassesRoot.OpenSubKey(extension).GetValue("") as string;
                 var iconKey = string.IsNullOrEmpty(fileType) ? null : Registry.ClassesRoot.OpenSubKey(fileType + @"\DefaultIcon");
-                string value = iconKey == null ? null : iconKey.GetValue("") as string;
+                string[] iconInfo = Module2.splitIconInfo(iconKey == null ? null : iconKey.GetValue("") as string);
                 int index;
-                if (value == null || value.LastIndexOf(',') < 0 || !int.TryParse(value.Substring(value.LastIndexOf(',') + 1), out index))
+                if (iconInfo == null || !int.TryParse(iconInfo[1], out index))
                     continue;
                 var item = new ListViewItem(new[] { extension, fileType });
-                var icon = IconHelper.ExtractIcons(value.Substring(0, value.LastIndexOf(',')), index);
+                var icon = IconHelper.ExtractIcons(iconInfo[0], index);
                 if (icon != null)
                 {
                     imageList.Images.Add(icon);
