@@ -15,8 +15,6 @@ namespace Tweaks
         private const uint SHGFI_ICON = 0x100;
         private const uint SHGFI_LARGEICON = 0x0;
         private const uint SHGFI_SMALLICON = 0x1;
-        private const uint SHGFI_USEFILEATTRIBUTES = 0x10;
-        private const uint FILE_ATTRIBUTE_NORMAL = 0x80;
 
         [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
         private struct SHFILEINFO
@@ -55,18 +53,13 @@ namespace Tweaks
         }
 
         /// <summary>
-        /// The icon the shell shows for path, or, when extension is given, for any file of that extension.
+        /// The icon the shell shows for path.
         /// </summary>
         public static Icon GetDefaultIcon(string path, IconSize size, string extension)
         {
             var info = new SHFILEINFO();
             uint flags = SHGFI_ICON | (size == IconSize.ICON_LARGE ? SHGFI_LARGEICON : SHGFI_SMALLICON);
-            if (extension != "")
-            {
-                path = extension;
-                flags |= SHGFI_USEFILEATTRIBUTES;
-            }
-            SHGetFileInfo(path, FILE_ATTRIBUTE_NORMAL, ref info, Marshal.SizeOf(info), flags);
+            SHGetFileInfo(path, 0, ref info, Marshal.SizeOf(info), flags);
             if (info.hIcon == IntPtr.Zero)
                 return null;
             return Icon.FromHandle(info.hIcon);
