@@ -196,13 +196,14 @@ namespace Tests
             Assert.False(manager.RegistryDll);
             manager.RegistryDll = true;
             Assert.True(manager.RegistryDll);
-            Assert.Equal("regsvr32 /u %1", Root.OpenSubKey(@"dllfile\shell\UnReg\Command").GetValue(""));
+            Assert.Equal("regsvr32 /u \"%1\"", Root.OpenSubKey(@"dllfile\shell\UnReg\Command").GetValue(""));
             manager.RegistryDll = false;
             Assert.False(manager.RegistryDll);
             Assert.Null(Root.OpenSubKey(@"dllfile\shell"));
 
             manager.RegistryOcx = true;
             Assert.Equal("Register OCX", Root.OpenSubKey(@"ocxfile\shell\Reg").GetValue(""));
+            Assert.Equal("regsvr32 \"%1\"", Root.OpenSubKey(@"ocxfile\shell\Reg\Command").GetValue(""));
             manager.RegistryOcx = false;
             Assert.False(manager.RegistryOcx);
         }

@@ -73,6 +73,23 @@ namespace Tests
         }
 
         [Fact]
+        public void Change_BackToTheDefaults_KeepsTheMarkWhileANameOrAStoredIconIsLeftToSave()
+        {
+            Registry.LocalMachine.CreateSubKey(ShellIcons).SetValue("3", @"C:\icons\folder.dll,4");
+            Select(ComputerRow);
+            AnswerRename("My PC");
+            ClickMenu("Rename");
+            Environment.SetEnvironmentVariable("PICKICON_ANSWER", @"%SystemRoot%\System32\imageres.dll,-109");
+            ClickMenu("Change");
+            Assert.Equal("true", Columns(ComputerRow)[8]);
+
+            Select(FolderClosedRow);
+            Environment.SetEnvironmentVariable("PICKICON_ANSWER", @"%SystemRoot%\System32\imageres.dll,2");
+            ClickMenu("Change");
+            Assert.Equal("true", Columns(FolderClosedRow)[8]);
+        }
+
+        [Fact]
         public void Rename_AppliesTheNameAnsweredYes()
         {
             Select(ComputerRow);
@@ -112,6 +129,14 @@ namespace Tests
             Assert.Equal(new[] { "Computer", Computer, "", "", "" }, Columns(ComputerRow).Take(5));
             Assert.Equal("true", Columns(ComputerRow)[8]);
             Assert.Equal("false", Columns(2)[8]);
+        }
+
+        [Fact]
+        public void Default_WithNoRowSelected_ChangesNothing()
+        {
+            Row(0).Selected = false;
+            ClickToolbar("Default");
+            Assert.All(List.Items.Cast<ListViewItem>(), item => Assert.Equal("false", item.SubItems[8].Text));
         }
 
         [Fact]

@@ -366,6 +366,9 @@ namespace BriteNia.UIComponents.MainComponents.Tools.ContextMenu
                 var value =  Conversions.ToString(Registry.ClassesRoot.OpenSubKey(FileType).GetValue("FriendlyTypeName", "")) ;
                 if (value != "")
                 {
+                    // A plain caption is the name itself.
+                    if (!value.StartsWith("@"))
+                        return value;
                     // Removes the leading '@' of an indirect string such as "@shell32.dll,-10152".
                     // Math.Abs below turns -10152 into resource id 10152.
                     value = value.Remove(0, 1);
@@ -833,15 +836,15 @@ namespace BriteNia.UIComponents.MainComponents.Tools.ContextMenu
                 set
                 {
                     // Adds both Register and UnRegister verbs. %1 is the selected file passed to
-                    // regsvr32.
+                    // regsvr32, quoted so that a path with spaces stays one argument.
                     if (value)
                     {
                         try
                         {
                             Registry.ClassesRoot.CreateSubKey("dllfile\\shell\\Reg").SetValue("", "Register DLL");
-                            Registry.ClassesRoot.CreateSubKey("dllfile\\shell\\Reg\\Command").SetValue("", "regsvr32 %1");
+                            Registry.ClassesRoot.CreateSubKey("dllfile\\shell\\Reg\\Command").SetValue("", "regsvr32 \"%1\"");
                             Registry.ClassesRoot.CreateSubKey("dllfile\\shell\\UnReg").SetValue("", "UnRegister DLL ");
-                            Registry.ClassesRoot.CreateSubKey("dllfile\\shell\\UnReg\\Command").SetValue("", "regsvr32 /u %1");
+                            Registry.ClassesRoot.CreateSubKey("dllfile\\shell\\UnReg\\Command").SetValue("", "regsvr32 /u \"%1\"");
                         }
                         catch (Exception ex)
                         {
@@ -887,9 +890,9 @@ namespace BriteNia.UIComponents.MainComponents.Tools.ContextMenu
                         try
                         {
                             Registry.ClassesRoot.CreateSubKey("ocxfile\\shell\\Reg").SetValue("", "Register OCX");
-                            Registry.ClassesRoot.CreateSubKey("ocxfile\\shell\\Reg\\Command").SetValue("", "regsvr32 %1");
+                            Registry.ClassesRoot.CreateSubKey("ocxfile\\shell\\Reg\\Command").SetValue("", "regsvr32 \"%1\"");
                             Registry.ClassesRoot.CreateSubKey("ocxfile\\shell\\UnReg").SetValue("", "UnRegister OCX");
-                            Registry.ClassesRoot.CreateSubKey("ocxfile\\shell\\UnReg\\Command").SetValue("", "regsvr32 /u %1");
+                            Registry.ClassesRoot.CreateSubKey("ocxfile\\shell\\UnReg\\Command").SetValue("", "regsvr32 /u \"%1\"");
                         }
                         catch (Exception ex)
                         {

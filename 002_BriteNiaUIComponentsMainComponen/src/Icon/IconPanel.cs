@@ -372,10 +372,13 @@ namespace BriteNia.UIComponents.MainComponents.Tools.Icon
                         System.Windows.Forms.Application.DoEvents();
                         liv2.SelectedItems[0].ImageIndex = currentX1.Images.Count - 1;
                     }
-                    // When the picked pair equals the defaults, the flag is cleared and saving
+                    // When the picked pair equals the defaults, the name is the default one (read as
+                    // saveListView reads it) and no icon is stored, the flag is cleared and saving
                     // skips this row.
                     if ((liv2.SelectedItems[0].SubItems[3].Text == liv2.SelectedItems[0].SubItems[5].Text) &
-                        (liv2.SelectedItems[0].SubItems[4].Text == liv2.SelectedItems[0].SubItems[6].Text))
+                        (liv2.SelectedItems[0].SubItems[4].Text == liv2.SelectedItems[0].SubItems[6].Text) &
+                        ((liv2.SelectedItems[0].SubItems[7].Text == "" ? liv2.SelectedItems[0].Text : liv2.SelectedItems[0].Text.Split('(')[0]) == liv2.SelectedItems[0].SubItems[9].Text) &
+                        ((liv2.SelectedItems[0].SubItems[2].Text != "" ? Module2.getShellIconInfo(liv2.SelectedItems[0].SubItems[2].Text) : Module2.getCUCLSIDInfo(liv2.SelectedItems[0].SubItems[7].Text, liv2.SelectedItems[0].SubItems[1].Text)) == null))
                     {
                         liv2.SelectedItems[0].SubItems[8].Text = "false";
                     }
@@ -512,9 +515,9 @@ namespace BriteNia.UIComponents.MainComponents.Tools.Icon
 
         private void barButtonItem4_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            // Requires a selected item. SelectedItems[0] throws otherwise, and this handler has no
-            // catch.
-            RestoreDefaultIcon(livDesktop.SelectedItems[0], GetCurrentImageList);
+            // Acts on the selected item; with none selected it does nothing.
+            if (livDesktop.SelectedItems.Count > 0)
+                RestoreDefaultIcon(livDesktop.SelectedItems[0], GetCurrentImageList);
         }
 
         private void RestoreDefaultIcon(ListViewItem mListViewItem, ImageList mImageList)
