@@ -377,7 +377,7 @@ namespace BriteNia.UIComponents.MainComponents.Tools.Icon
                     // skips this row.
                     if ((liv2.SelectedItems[0].SubItems[3].Text == liv2.SelectedItems[0].SubItems[5].Text) &
                         (liv2.SelectedItems[0].SubItems[4].Text == liv2.SelectedItems[0].SubItems[6].Text) &
-                        ((liv2.SelectedItems[0].SubItems[7].Text == "" ? liv2.SelectedItems[0].Text : liv2.SelectedItems[0].Text.Split('(')[0]) == liv2.SelectedItems[0].SubItems[9].Text) &
+                        ((liv2.SelectedItems[0].SubItems[7].Text == "" ? liv2.SelectedItems[0].Text : liv2.SelectedItems[0].Text.Split('(')[0]) == liv2.SelectedItems[0].SubItems[9].Text) &&
                         ((liv2.SelectedItems[0].SubItems[2].Text != "" ? Module2.getShellIconInfo(liv2.SelectedItems[0].SubItems[2].Text) : Module2.getCUCLSIDInfo(liv2.SelectedItems[0].SubItems[7].Text, liv2.SelectedItems[0].SubItems[1].Text)) == null))
                     {
                         liv2.SelectedItems[0].SubItems[8].Text = "false";
