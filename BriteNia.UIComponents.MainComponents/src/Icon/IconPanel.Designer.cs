@@ -92,7 +92,7 @@ namespace BriteNia.UIComponents.MainComponents.Tools.Icon
             this.barButtonItem2.Caption = "Change";
             this.barButtonItem2.Id = 1;
             this.barButtonItem2.Name = "barButtonItem2";
-            this.barButtonItem2.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem6_ItemClick);
+            this.barButtonItem2.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem2_ItemClick);
             // 
             // barButtonItem3
             // 
@@ -120,7 +120,7 @@ namespace BriteNia.UIComponents.MainComponents.Tools.Icon
             this.barButtonItem6.Caption = "Apply and Save";
             this.barButtonItem6.Id = 5;
             this.barButtonItem6.Name = "barButtonItem6";
-            this.barButtonItem6.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem6_ItemClick_1);
+            this.barButtonItem6.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem6_ItemClick);
             // 
             // bar2
             // 

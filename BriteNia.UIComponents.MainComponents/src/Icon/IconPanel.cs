@@ -55,35 +55,35 @@ namespace BriteNia.UIComponents.MainComponents.Tools.Icon
 
         public void Initialize()
         {
-            // Loading runs through ct while the wait form shows this message.
-            WaitForm.StartInMain(SG.Tr("Loading Icons...", 1564), ct);
+            // Loading runs through loadIcons while the wait form shows this message.
+            WaitForm.StartInMain(SG.Tr("Loading Icons...", 1564), loadIcons);
         }
 
-        private void verify_onClick(object sender, EventArgs e)
+        private void applyAndSave_onClick(object sender, EventArgs e)
         {
             // Menu clicks supply plain EventArgs, so the cast yields null. The target handlers
             // never read e.
-            barButtonItem6_ItemClick_1(sender, e as DevExpress.XtraBars.ItemClickEventArgs);
+            barButtonItem6_ItemClick(sender, e as DevExpress.XtraBars.ItemClickEventArgs);
         }
 
-        private void kill_onClick(object sender, EventArgs e)
+        private void defaultAll_onClick(object sender, EventArgs e)
         {
             barButtonItem5_ItemClick(sender, e as DevExpress.XtraBars.ItemClickEventArgs);
         }
 
-        private void details_onClick(object sender, EventArgs e)
+        private void default_onClick(object sender, EventArgs e)
         {
             barButtonItem4_ItemClick(sender, e as DevExpress.XtraBars.ItemClickEventArgs);
         }
 
-        private void open_onClick(object sender, EventArgs e)
+        private void rename_onClick(object sender, EventArgs e)
         {
             barButtonItem3_ItemClick(sender, e as DevExpress.XtraBars.ItemClickEventArgs);
         }
 
-        private void refresh_onClick(object sender, EventArgs e)
+        private void change_onClick(object sender, EventArgs e)
         {
-            barButtonItem6_ItemClick(sender, e as DevExpress.XtraBars.ItemClickEventArgs);
+            barButtonItem2_ItemClick(sender, e as DevExpress.XtraBars.ItemClickEventArgs);
         }
 
         //获取桌面图标
@@ -307,7 +307,7 @@ namespace BriteNia.UIComponents.MainComponents.Tools.Icon
             ListViewName.Items.Add(item);
         }
 
-        private void barButtonItem6_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        private void barButtonItem2_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             try
             {
@@ -564,7 +564,7 @@ namespace BriteNia.UIComponents.MainComponents.Tools.Icon
             }
         }
 
-        private void barButtonItem6_ItemClick_1(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        private void barButtonItem6_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             // Changes are written before the logoff question, so declining still keeps them
             // stored. They take effect only at the next logon.
@@ -597,7 +597,7 @@ namespace BriteNia.UIComponents.MainComponents.Tools.Icon
 
         }
 
-        private void ct()
+        private void loadIcons()
         {
             // The list must be filled before the context menu is attached, because its handlers
             // act on the selected row.
@@ -607,11 +607,11 @@ namespace BriteNia.UIComponents.MainComponents.Tools.Icon
             contextmenu.ImageScalingSize = new System.Drawing.Size(24, 24);
             // The menu items reuse the toolbar handlers: Change, Rename, Default, Default All,
             // then Apply and Save.
-            contextmenu.Items.Add(SG.Tr("Change", 1565), BitmapManager.GetImage("app.ok-blue.png"), refresh_onClick);
-            contextmenu.Items.Add(SG.Tr("Rename", 1563), null, open_onClick);
-            contextmenu.Items.Add(SG.Tr("Default", 1566), BitmapManager.GetImage("app.file.png"), details_onClick);
-            contextmenu.Items.Add(SG.Tr("Default All", 1567), null, kill_onClick);
-            contextmenu.Items.Add(SG.Tr("Apply and Save", 1568), BitmapManager.GetImage("app.ok-green.png"), verify_onClick);
+            contextmenu.Items.Add(SG.Tr("Change", 1565), BitmapManager.GetImage("app.ok-blue.png"), change_onClick);
+            contextmenu.Items.Add(SG.Tr("Rename", 1563), null, rename_onClick);
+            contextmenu.Items.Add(SG.Tr("Default", 1566), BitmapManager.GetImage("app.file.png"), default_onClick);
+            contextmenu.Items.Add(SG.Tr("Default All", 1567), null, defaultAll_onClick);
+            contextmenu.Items.Add(SG.Tr("Apply and Save", 1568), BitmapManager.GetImage("app.ok-green.png"), applyAndSave_onClick);
             livDesktop.ContextMenuStrip = contextmenu;
         }
     }
