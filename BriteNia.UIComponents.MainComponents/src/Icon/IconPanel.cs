@@ -102,13 +102,13 @@ namespace BriteNia.UIComponents.MainComponents.Tools.Icon
             initListView(livDesktop, ilDesktop, SG.Tr("User Files", 1570), "{59031a47-3f72-44a7-89c5-5595fe6b30ee}", "", @"%SystemRoot%\System32\imageres.dll", "-123", "", "false");
 
             //网上邻居 (MyNetWork)
-            initListView(livDesktop, ilDesktop, SG.Tr(SG.Tr("Network", 1109), 1109), "{F02C1A0D-BE21-4350-88B0-7367FC96EF3C}", "", @"%SystemRoot%\System32\NetworkExplorer.dll", "0", "", "false");
+            initListView(livDesktop, ilDesktop, SG.Tr("Network", 1109), "{F02C1A0D-BE21-4350-88B0-7367FC96EF3C}", "", @"%SystemRoot%\System32\NetworkExplorer.dll", "0", "", "false");
 
             //回收站(空) (RecycleBin)
-            initListView(livDesktop, ilDesktop, SG.Tr(SG.Tr("Recycle Bin", 1571), 1571), "{645FF040-5081-101B-9F08-00AA002F954E}", "", @"%SystemRoot%\System32\imageres.dll", "-55", SG.Tr(SG.Tr(SG.Tr("Empty", 1602), 1602), 1602), "false");
+            initListView(livDesktop, ilDesktop, SG.Tr("Recycle Bin", 1571), "{645FF040-5081-101B-9F08-00AA002F954E}", "", @"%SystemRoot%\System32\imageres.dll", "-55", SG.Tr("Empty", 1602), "false");
 
             //回收站(满)
-            initListView(livDesktop, ilDesktop, SG.Tr(SG.Tr("Recycle Bin", 1571), 1571), "{645FF040-5081-101B-9F08-00AA002F954E}", "", @"%SystemRoot%\System32\imageres.dll", "-54", SG.Tr(SG.Tr(SG.Tr("Full", 1604), 1604), 1604), "false");
+            initListView(livDesktop, ilDesktop, SG.Tr("Recycle Bin", 1571), "{645FF040-5081-101B-9F08-00AA002F954E}", "", @"%SystemRoot%\System32\imageres.dll", "-54", SG.Tr("Full", 1604), "false");
             // Pumps messages between batches so the UI stays responsive while icons load.
             Application.DoEvents();
 
@@ -191,7 +191,7 @@ namespace BriteNia.UIComponents.MainComponents.Tools.Icon
             Application.DoEvents();
 
             //网上邻居
-            initListView(livDesktop, ilDesktop, SG.Tr(SG.Tr("Network", 1109), 1109), "", "13", @"shell32.dll", "13", "", "false");
+            initListView(livDesktop, ilDesktop, SG.Tr("Network", 1109), "", "13", @"shell32.dll", "13", "", "false");
 
             //整个网络
             initListView(livDesktop, ilDesktop, SG.Tr("Network Service", 1596), "", "14", @"shell32.dll", "14", "", "false");
@@ -243,13 +243,13 @@ namespace BriteNia.UIComponents.MainComponents.Tools.Icon
 
             // Matching relies on the same SG.Tr call producing the same text that getDesktopIcon
             // passed as valueName.
-            if (valueName == SG.Tr(SG.Tr(SG.Tr("Empty", 1602), 1602), 1602))
+            if (valueName == SG.Tr("Empty", 1602))
             {
-                strIconx[0] = strIconx[0] + SG.Tr(SG.Tr(SG.Tr(SG.Tr(SG.Tr("(Empty)", 1603), 1603), 1603), 1603), 1603);
+                strIconx[0] = strIconx[0] + SG.Tr("(Empty)", 1603);
             }
-            else if (valueName == SG.Tr(SG.Tr(SG.Tr("Full", 1604), 1604), 1604))
+            else if (valueName == SG.Tr("Full", 1604))
             {
-                strIconx[0] = strIconx[0] + SG.Tr(SG.Tr(SG.Tr(SG.Tr(SG.Tr("(Full)", 1605), 1605), 1605), 1605), 1605);
+                strIconx[0] = strIconx[0] + SG.Tr("(Full)", 1605);
             }
 
             strIconx[1] = className;
@@ -491,18 +491,18 @@ namespace BriteNia.UIComponents.MainComponents.Tools.Icon
                     }
                     else
                     {
-                        if (liv.SelectedItems[0].SubItems[7].Text == SG.Tr(SG.Tr(SG.Tr("Empty", 1602), 1602), 1602))
+                        if (liv.SelectedItems[0].SubItems[7].Text == SG.Tr("Empty", 1602))
                         {
-                            liv.SelectedItems[0].Text = frm.txtName.Text + SG.Tr(SG.Tr(SG.Tr(SG.Tr(SG.Tr("(Empty)", 1603), 1603), 1603), 1603), 1603);
+                            liv.SelectedItems[0].Text = frm.txtName.Text + SG.Tr("(Empty)", 1603);
                             // The two Recycle Bin rows share one CLSID and therefore one saved
                             // name, so renaming one also retitles its partner. This relies on the
                             // Empty row sitting at index 5 and the Full row at index 6.
-                            livDesktop.Items[6].Text = frm.txtName.Text + SG.Tr(SG.Tr(SG.Tr(SG.Tr(SG.Tr("(Full)", 1605), 1605), 1605), 1605), 1605);
+                            livDesktop.Items[6].Text = frm.txtName.Text + SG.Tr("(Full)", 1605);
                         }
-                        else if (liv.SelectedItems[0].SubItems[7].Text == SG.Tr(SG.Tr(SG.Tr("Full", 1604), 1604), 1604))
+                        else if (liv.SelectedItems[0].SubItems[7].Text == SG.Tr("Full", 1604))
                         {
-                            liv.SelectedItems[0].Text = frm.txtName.Text + SG.Tr(SG.Tr(SG.Tr(SG.Tr(SG.Tr("(Full)", 1605), 1605), 1605), 1605), 1605);
-                            livDesktop.Items[5].Text = frm.txtName.Text + SG.Tr(SG.Tr(SG.Tr(SG.Tr(SG.Tr("(Empty)", 1603), 1603), 1603), 1603), 1603);
+                            liv.SelectedItems[0].Text = frm.txtName.Text + SG.Tr("(Full)", 1605);
+                            livDesktop.Items[5].Text = frm.txtName.Text + SG.Tr("(Empty)", 1603);
                         }
                     }
                     liv.SelectedItems[0].SubItems[8].Text = "true";
@@ -532,17 +532,17 @@ namespace BriteNia.UIComponents.MainComponents.Tools.Icon
             // Empty icon columns make saveListView call delSystemIcon for this row.
             mListViewItem.SubItems[3].Text = "";
             mListViewItem.SubItems[4].Text = "";
-            if (mListViewItem.SubItems[7].Text == SG.Tr(SG.Tr(SG.Tr("Empty", 1602), 1602), 1602))
+            if (mListViewItem.SubItems[7].Text == SG.Tr("Empty", 1602))
             {
-                mListViewItem.Text = mListViewItem.SubItems[9].Text + SG.Tr(SG.Tr(SG.Tr(SG.Tr(SG.Tr("(Empty)", 1603), 1603), 1603), 1603), 1603);
+                mListViewItem.Text = mListViewItem.SubItems[9].Text + SG.Tr("(Empty)", 1603);
                 // Keeps the partner Recycle Bin row's title in step, using the same fixed 5/6
                 // positions as the rename handler.
-                livDesktop.Items[6].Text = mListViewItem.SubItems[9].Text + SG.Tr(SG.Tr(SG.Tr(SG.Tr(SG.Tr("(Full)", 1605), 1605), 1605), 1605), 1605);
+                livDesktop.Items[6].Text = mListViewItem.SubItems[9].Text + SG.Tr("(Full)", 1605);
             }
-            else if (mListViewItem.SubItems[7].Text == SG.Tr(SG.Tr(SG.Tr("Full", 1604), 1604), 1604))
+            else if (mListViewItem.SubItems[7].Text == SG.Tr("Full", 1604))
             {
-                mListViewItem.Text = mListViewItem.SubItems[9].Text + SG.Tr(SG.Tr(SG.Tr(SG.Tr(SG.Tr("(Full)", 1605), 1605), 1605), 1605), 1605);
-                livDesktop.Items[5].Text = mListViewItem.SubItems[9].Text + SG.Tr(SG.Tr(SG.Tr(SG.Tr(SG.Tr("(Empty)", 1603), 1603), 1603), 1603), 1603);
+                mListViewItem.Text = mListViewItem.SubItems[9].Text + SG.Tr("(Full)", 1605);
+                livDesktop.Items[5].Text = mListViewItem.SubItems[9].Text + SG.Tr("(Empty)", 1603);
             }
             else
             {
