@@ -312,78 +312,75 @@ namespace BriteNia.UIComponents.MainComponents.Tools.Icon
             try
             {
                 ListView liv = GetCurrentLIV;
-                ImageList currentX1 = GetCurrentImageList;
-                string DefaultIconFile = liv.SelectedItems[0].SubItems[3].Text;
+                ImageList imageList = GetCurrentImageList;
+                string iconFile = liv.SelectedItems[0].SubItems[3].Text;
                 // With no custom icon recorded, the picker opens on the default file and index
                 // instead.
-                if (DefaultIconFile == "")
+                if (iconFile == "")
                 {
-                    DefaultIconFile = liv.SelectedItems[0].SubItems[5].Text;
+                    iconFile = liv.SelectedItems[0].SubItems[5].Text;
                 }
-                string DefaultIconIndex = liv.SelectedItems[0].SubItems[4].Text;
-                if (DefaultIconIndex == "")
+                string strIconIndex = liv.SelectedItems[0].SubItems[4].Text;
+                if (strIconIndex == "")
                 {
-                    DefaultIconIndex = liv.SelectedItems[0].SubItems[6].Text;
+                    strIconIndex = liv.SelectedItems[0].SubItems[6].Text;
                 }
-                int idtemp = System.Convert.ToInt32(DefaultIconIndex);
+                int iconIndex = System.Convert.ToInt32(strIconIndex);
                 // The picker edits the path in place, so the buffer is given 500 characters of
                 // room and that capacity is passed as its size.
-                System.Text.StringBuilder temp = new System.Text.StringBuilder(DefaultIconFile, 500);
-                int flog = IconHelper.PickIconDlg(Handle, temp, temp.Capacity,
-                                               ref idtemp);
-                string text3 = temp.ToString();
-                DefaultIconFile = temp.ToString();
-                ListView liv2 = liv;
+                System.Text.StringBuilder iconPath = new System.Text.StringBuilder(iconFile, 500);
+                int picked = IconHelper.PickIconDlg(Handle, iconPath, iconPath.Capacity,
+                                               ref iconIndex);
+                iconFile = iconPath.ToString();
 
                 // Columns and icons change only when the picker returns nonzero.
-                if (flog != 0)
+                if (picked != 0)
                 {
-                    var icon = IconHelper.ExtractIcons(DefaultIconFile,
-                        idtemp);
+                    var icon = IconHelper.ExtractIcons(iconFile,
+                        iconIndex);
 
-                    if (liv2.SelectedItems[0].SubItems[3].Text == "")
+                    if (liv.SelectedItems[0].SubItems[3].Text == "")
                     {
-                        if ((liv2.SelectedItems[0].SubItems[5].Text != text3) |
-                            (liv2.SelectedItems[0].SubItems[6].Text != Convert.ToString(idtemp)))
+                        if ((liv.SelectedItems[0].SubItems[5].Text != iconFile) |
+                            (liv.SelectedItems[0].SubItems[6].Text != Convert.ToString(iconIndex)))
                         {
-                            liv2.SelectedItems[0].SubItems[8].Text = "true";
+                            liv.SelectedItems[0].SubItems[8].Text = "true";
                         }
                     }
                     else
                     {
-                        if ((liv2.SelectedItems[0].SubItems[3].Text != text3) |
-                            (liv2.SelectedItems[0].SubItems[4].Text != Convert.ToString(idtemp)))
+                        if ((liv.SelectedItems[0].SubItems[3].Text != iconFile) |
+                            (liv.SelectedItems[0].SubItems[4].Text != Convert.ToString(iconIndex)))
                         {
-                            liv2.SelectedItems[0].SubItems[8].Text = "true";
+                            liv.SelectedItems[0].SubItems[8].Text = "true";
                         }
                     }
                     // The flag may also be "true" from an earlier rename or restore. In that case
                     // columns 3/4 and the image are refreshed even if the pick matched the current
                     // icon.
-                    if (liv2.SelectedItems[0].SubItems[8].Text == "true")
+                    if (liv.SelectedItems[0].SubItems[8].Text == "true")
                     {
-                        liv2.SelectedItems[0].SubItems[3].Text = text3;
-                        liv2.SelectedItems[0].SubItems[4].Text = Convert.ToString(idtemp);
-                        currentX1.Images.Add(icon);
+                        liv.SelectedItems[0].SubItems[3].Text = iconFile;
+                        liv.SelectedItems[0].SubItems[4].Text = Convert.ToString(iconIndex);
+                        imageList.Images.Add(icon);
                         System.Windows.Forms.Application.DoEvents();
                         // The item is detached from any image and the message queue is pumped
                         // before it points at the newly added last image.
-                        liv2.SelectedItems[0].ImageIndex = -1;
+                        liv.SelectedItems[0].ImageIndex = -1;
                         System.Windows.Forms.Application.DoEvents();
-                        liv2.SelectedItems[0].ImageIndex = currentX1.Images.Count - 1;
+                        liv.SelectedItems[0].ImageIndex = imageList.Images.Count - 1;
                     }
                     // When the picked pair equals the defaults, the name is the default one (read as
                     // saveListView reads it) and no icon is stored, the flag is cleared and saving
                     // skips this row.
-                    if ((liv2.SelectedItems[0].SubItems[3].Text == liv2.SelectedItems[0].SubItems[5].Text) &
-                        (liv2.SelectedItems[0].SubItems[4].Text == liv2.SelectedItems[0].SubItems[6].Text) &
-                        ((liv2.SelectedItems[0].SubItems[7].Text == "" ? liv2.SelectedItems[0].Text : liv2.SelectedItems[0].Text.Split('(')[0]) == liv2.SelectedItems[0].SubItems[9].Text) &&
-                        ((liv2.SelectedItems[0].SubItems[2].Text != "" ? Module2.getShellIconInfo(liv2.SelectedItems[0].SubItems[2].Text) : Module2.getCUCLSIDInfo(liv2.SelectedItems[0].SubItems[7].Text, liv2.SelectedItems[0].SubItems[1].Text)) == null))
+                    if ((liv.SelectedItems[0].SubItems[3].Text == liv.SelectedItems[0].SubItems[5].Text) &
+                        (liv.SelectedItems[0].SubItems[4].Text == liv.SelectedItems[0].SubItems[6].Text) &
+                        ((liv.SelectedItems[0].SubItems[7].Text == "" ? liv.SelectedItems[0].Text : liv.SelectedItems[0].Text.Split('(')[0]) == liv.SelectedItems[0].SubItems[9].Text) &&
+                        ((liv.SelectedItems[0].SubItems[2].Text != "" ? Module2.getShellIconInfo(liv.SelectedItems[0].SubItems[2].Text) : Module2.getCUCLSIDInfo(liv.SelectedItems[0].SubItems[7].Text, liv.SelectedItems[0].SubItems[1].Text)) == null))
                     {
-                        liv2.SelectedItems[0].SubItems[8].Text = "false";
+                        liv.SelectedItems[0].SubItems[8].Text = "false";
                     }
                 }
-                liv2 = null;
             }
             catch (Exception)
             {
