@@ -109,7 +109,7 @@ namespace BriteNia.UIComponents.MainComponents.Tools.ContextMenu
                     {
                         // A handler key with no default value reads as "", so it never matches a
                         // real CLSID.
-                        if (((string)Registry.ClassesRoot.OpenSubKey("AllFilesystemObjects\\shellex\\ContextMenuHandlers\\" + Key).GetValue("", "")) == (string)ClSID)
+                        if (((string)Registry.ClassesRoot.OpenSubKey("AllFilesystemObjects\\shellex\\ContextMenuHandlers\\" + Key).GetValue("", "")) == ClSID)
                         {
                             return true;
                         }
@@ -207,24 +207,22 @@ namespace BriteNia.UIComponents.MainComponents.Tools.ContextMenu
                     if (Key != null)
                     {
                         string value;
-                        string value1;
                         foreach (var shellName in Key.GetSubKeyNames())
                         {
-                            value1 = shellName;
                             // A failure on one verb skips only that verb. The rest of the list is
                             // still read.
                             try
                             {
                                 // The verb's default value is its menu caption. When it is empty,
                                 // the key name is shown instead.
-                                value = Conversions.ToString(Registry.ClassesRoot.OpenSubKey(keyName + "\\shell\\" + value1).GetValue("", ""));
+                                value = Conversions.ToString(Registry.ClassesRoot.OpenSubKey(keyName + "\\shell\\" + shellName).GetValue("", ""));
                                 if (value == "")
                                 {
-                                    value = value1;
+                                    value = shellName;
                                 }
                                 string Command = "";
-                                string location = keyName + "\\shell\\" + value1;
-                                var subKey = Registry.ClassesRoot.OpenSubKey(keyName + "\\shell\\" + value1 + "\\command");
+                                string location = keyName + "\\shell\\" + shellName;
+                                var subKey = Registry.ClassesRoot.OpenSubKey(keyName + "\\shell\\" + shellName + "\\command");
                                 // A verb whose command matches a system item is still listed, only
                                 // with a blank command column. Only handlers are skipped outright.
                                 if (subKey != null && !valueInArr(systemItem, Conversions.ToString(subKey.GetValue(""))))
@@ -247,46 +245,44 @@ namespace BriteNia.UIComponents.MainComponents.Tools.ContextMenu
                     var Key1 = Registry.ClassesRoot.OpenSubKey(keyName + "\\shellex\\ContextMenuHandlers");
                     if (Key1 != null)
                     {
-                        string value;
-                        string value1;
-                        string value2;
+                        string handlerFile;
+                        string handlerTitle;
                         foreach (var handlerName in Key1.GetSubKeyNames())
                         {
-                            value2 = handlerName;
                             try
                             {
                                 // Handlers are skipped when either the key name or its default
                                 // value matches a system item.
-                                if (valueInArr(systemItem, value2))
+                                if (valueInArr(systemItem, handlerName))
                                     continue;
-                                var subKey = Registry.ClassesRoot.OpenSubKey(keyName + "\\shellex\\ContextMenuHandlers\\" + value2);
+                                var subKey = Registry.ClassesRoot.OpenSubKey(keyName + "\\shellex\\ContextMenuHandlers\\" + handlerName);
                                 if (valueInArr(systemItem, Conversions.ToString(subKey.GetValue(""))))
                                     continue;
                                 // A key name wrapped in braces is taken as the CLSID itself.
                                 // Otherwise the key name is a label and its default value holds
                                 // the CLSID.
-                                if ( value2.StartsWith("{") && value2.EndsWith("}") )
+                                if ( handlerName.StartsWith("{") && handlerName.EndsWith("}") )
                                 {
                                     // The handler column shows the InprocServer32 file of the
                                     // CLSID, or an empty string when that key is missing.
-                                    value = getCLSFile(value2);
-                                    value1 = getCLSName(value2);
+                                    handlerFile = getCLSFile(handlerName);
+                                    handlerTitle = getCLSName(handlerName);
                                     // When the CLSID key has no default name, the raw key name is
                                     // shown.
-                                    if (value1 == "")
+                                    if (handlerTitle == "")
                                     {
-                                        value1 = value2;
+                                        handlerTitle = handlerName;
                                     }
                                 }
                                 else
                                 {
-                                    value1 = value2;
+                                    handlerTitle = handlerName;
                                     // If the default value is null, this looks up
                                     // "CLSID\\\\InprocServer32" and returns empty through the
                                     // catch in getCLSFile.
-                                    value = getCLSFile(Conversions.ToString(subKey.GetValue("")));
+                                    handlerFile = getCLSFile(Conversions.ToString(subKey.GetValue("")));
                                 }
-                                node.TreeList.AppendNode(new[] { value1, value, mainKeyName, keyName + "\\shellex\\ContextMenuHandlers\\" + value2 }, node.Id, imageIndex, imageIndex, imageIndex);
+                                node.TreeList.AppendNode(new[] { handlerTitle, handlerFile, mainKeyName, keyName + "\\shellex\\ContextMenuHandlers\\" + handlerName }, node.Id, imageIndex, imageIndex, imageIndex);
                             }
                             catch (Exception ex2)
                             {
@@ -308,7 +304,7 @@ namespace BriteNia.UIComponents.MainComponents.Tools.ContextMenu
                 var MainNode = TreeListName.AppendNode(new[] { locationName, "", "", "" }, -1, MainImageIndex, MainImageIndex, MainImageIndex);
                 try
                 {
-                    string[] FileList = Directory.GetFiles(Environment.GetFolderPath(Environment.SpecialFolder.SendTo).ToString());
+                    string[] FileList = Directory.GetFiles(Environment.GetFolderPath(Environment.SpecialFolder.SendTo));
                     foreach (var FileFullName in FileList)
                     {
                         try
@@ -320,7 +316,7 @@ namespace BriteNia.UIComponents.MainComponents.Tools.ContextMenu
                             {
                                 // Each entry adds its own icon, and the node uses the last index.
                                 // Icons pile up in the list on every reload.
-                                ImageListName.Images.Add(((System.Drawing.Icon)IconHelper.GetDefaultIcon(FileFullName, IconHelper.IconSize.ICON_LARGE, "")));
+                                ImageListName.Images.Add(IconHelper.GetDefaultIcon(FileFullName, IconHelper.IconSize.ICON_LARGE, ""));
                                 ImageListName.ImageSize = new Size(16, 16) ;
                                 MainNode.TreeList.AppendNode(new[] { Path.GetFileNameWithoutExtension(FileFullName), FileFullName, "", "" }, MainNode.Id, ImageListName.Images.Count - 1, ImageListName.Images.Count - 1, ImageListName.Images.Count - 1);
                             }
@@ -347,11 +343,10 @@ namespace BriteNia.UIComponents.MainComponents.Tools.ContextMenu
                 var value = Conversions.ToString(Registry.ClassesRoot.OpenSubKey(FileType + "\\DefaultIcon").GetValue("", "")) ;
                 if (value != "")
                 {
-                    System.Drawing.Icon Icon0 ;
-                    Icon0 =  IconHelper.ExtractIcons(value.Split(',')[0], Conversions.ToInteger(value.Split(',')[1])) ;
-                    if (Icon0 != null)
+                    var icon = IconHelper.ExtractIcons(value.Split(',')[0], Conversions.ToInteger(value.Split(',')[1]));
+                    if (icon != null)
                     {
-                        return Icon0;
+                        return icon;
                     }
                 }
                 return null;
@@ -388,8 +383,7 @@ namespace BriteNia.UIComponents.MainComponents.Tools.ContextMenu
             /// </summary>
             public void GetIEMR(TreeList TreeListName, string mainKeyName, string locationName, byte imageIndex)
             {
-                TreeList TreeListName0 = TreeListName;
-                TreeListNode MainNode = TreeListName0.AppendNode(new[] { locationName, "", "", "" }, -1, imageIndex, imageIndex, imageIndex);
+                TreeListNode MainNode = TreeListName.AppendNode(new[] { locationName, "", "", "" }, -1, imageIndex, imageIndex, imageIndex);
                 try
                 {
                     // If MenuExt is missing, OpenSubKey returns null and the catch leaves the root
@@ -430,11 +424,9 @@ namespace BriteNia.UIComponents.MainComponents.Tools.ContextMenu
                         if (Key != null)
                         {
                             string[] valueList = Key.GetValueNames();
-                            string ValueName;
                             string FileType;
-                            foreach (var valueNameItem in valueList)
+                            foreach (var ValueName in valueList)
                             {
-                                ValueName = valueNameItem;
                                 // FileType is the ProgID named by the extension's default value,
                                 // for example ".txt" -> "txtfile". It is empty when the extension
                                 // has no default value.
@@ -468,17 +460,17 @@ namespace BriteNia.UIComponents.MainComponents.Tools.ContextMenu
                                 // than once.
                                 if (blnExist == true)
                                 {
-                                    var OKIcon = getFileTypeIcon(FileType);
+                                    var typeIcon = getFileTypeIcon(FileType);
                                     // Entries whose type has no readable DefaultIcon are dropped
                                     // rather than shown without an icon.
-                                    if (OKIcon != null)
+                                    if (typeIcon != null)
                                     {
-                                        ImageListName.Images.Add(OKIcon);
-                                        string OKFileType = getFileTypeName(FileType);
+                                        ImageListName.Images.Add(typeIcon);
+                                        string typeName = getFileTypeName(FileType);
                                         // The node's image is the icon just added, so its index is
                                         // Count - 1. The ImageList must therefore not be changed
                                         // from another thread between the add and the append.
-                                        MainNode.TreeList.AppendNode(new[] { OKFileType, Command, mainKeyName, subKeyName + "\\ShellNew" }, MainNode.Id, ImageListName.Images.Count - 1, ImageListName.Images.Count - 1, ImageListName.Images.Count - 1);
+                                        MainNode.TreeList.AppendNode(new[] { typeName, Command, mainKeyName, subKeyName + "\\ShellNew" }, MainNode.Id, ImageListName.Images.Count - 1, ImageListName.Images.Count - 1, ImageListName.Images.Count - 1);
                                     }
                                 }
                                 // Reset here, after every value, so the next value is judged on
@@ -803,13 +795,13 @@ namespace BriteNia.UIComponents.MainComponents.Tools.ContextMenu
                 // Expanding first lets a stored "%SystemRoot%\..." match an entry written as a
                 // literal path. The entries in arrName are not expanded.
                 value = Environment.ExpandEnvironmentVariables(value);
-                var backupArr = arrName.Length - 1;
-                var backupArr0 = 0;
-                while (backupArr0 <= backupArr)
+                var lastIndex = arrName.Length - 1;
+                var index = 0;
+                while (index <= lastIndex)
                 {
-                    if (Strings.InStr(value.ToLower(), arrName[backupArr0].ToLower(), Microsoft.VisualBasic.CompareMethod.Binary) > 0)
+                    if (Strings.InStr(value.ToLower(), arrName[index].ToLower(), Microsoft.VisualBasic.CompareMethod.Binary) > 0)
                         return true;
-                    backupArr0 = backupArr0 + 1;
+                    index = index + 1;
                 }
                 return false;
             }
